@@ -12,6 +12,8 @@ namespace Calviren.Tests
         [InlineData(5767168, 1, "5.5 MB")]
         [InlineData(1023, 1, "1 KB")]
         [InlineData(1048575, 1, "1.0 MB")]
+        [InlineData(-1536, 1, "-1.5 KB")]
+        [InlineData(-100, 1, "-100 bytes")]
         public void NicifyMemorySizePicksTheUnitAndDecimals(long value, int decimalPlaces, string expected)
         {
             Assert.Equal(expected, StringUtility.NicifyMemorySize(value, decimalPlaces));

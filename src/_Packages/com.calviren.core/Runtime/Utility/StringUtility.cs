@@ -9,7 +9,7 @@ namespace Calviren
         
         public static string NicifyMemorySize(long value, int decimalPlaces = 1)
         {
-            if (value < 1024) decimalPlaces = 0;
+            if (value >= 0 && value < 1024) decimalPlaces = 0;
         
             if (decimalPlaces < 0) { throw new ArgumentOutOfRangeException("decimalPlaces"); }
             if (value < 0) { return "-" + NicifyMemorySize(-value, decimalPlaces); }
