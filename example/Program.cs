@@ -85,7 +85,7 @@ namespace Calviren.Example
                     Console.WriteLine($"decrypted: {CryptoUtility.DecryptFromBytes(cipher, aes.Key, aes.IV)}");
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException)
             {
                 Console.Error.WriteLine(e.Message);
                 return 1;
