@@ -97,13 +97,13 @@ namespace Calviren
                         UnityEngine.Debug.LogWarning(msg); break;
                     } else {
                         UnityEngine.Debug.LogWarning(msg, ctx); break;
-                    };
+                    }
                 case LogLevel.Error:
                     if (ctx == null) {
                         UnityEngine.Debug.LogError(msg); break;
                     } else {
                         UnityEngine.Debug.LogError(msg, ctx); break;
-                    };
+                    }
             }
         }
     }
